@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No callbacks; entering the game-end camera state runs nothing.
+/// </summary>
+public class HCameraGameEnd : StateMachineBehaviour {
+
+}
