@@ -33,7 +33,7 @@ public class AiCharStatFactory:Singleton<AiCharStatFactory> {
 
 		// The league value is used directly as the list index, so it must be 0 to 3 to match the
 		// four entries added below.
-		int selectno= (int)	TELRINIA.Mng_Data.instance.GetLeague();
+		int selectno= (int)	_KW_.Mng_Data.instance.GetLeague();
 		return charstatlists[selectno];
 	}
 	public void SetStatlist()

@@ -3,8 +3,7 @@ using UnityEngine;
 public class BallCollisionChecker : MonoBehaviour {
     public delegate void OnCollision(Vector3 collisionPoint);
     /// <summary>
-    /// NET's value 0x03 equals TABLE | FLOOR, so a mask test for TABLE or FLOOR is also true for
-    /// NET.
+    /// Each kind has its own bit, so a mask test for one kind is true for that kind alone.
     /// </summary>
     [System.Flags]
 	public enum CollisionType
@@ -12,7 +11,7 @@ public class BallCollisionChecker : MonoBehaviour {
 		NONE=0x00,
 		TABLE= 0x01,
 		FLOOR= 0x02,
-		NET= 0x03,
+		NET= 0x04,
 	}
 
 	public float netFriction = 0.1f;
@@ -104,6 +103,51 @@ public class BallCollisionChecker : MonoBehaviour {
                 ballobj.transform.position = collisionPoint + vellocity * deltatime1;
                 vellocity.y = -vellocity.y;
                 ballobj.transform.position += vellocity * deltatime2; //다시 돌아오는 길에 해당 시간만큼 진행합니다.
+
+                return CollisionType.TABLE;
+            }
+        }
+        return CollisionType.NONE;
+    }
+
+    /// <summary>
+    /// The same checks on a simulated position, which is moved to where a bounce leaves it. A ball
+    /// that passes the net's plane over the table lower than netHeight above it hits the net and is
+    /// stopped at the plane on the side it came from.
+    /// </summary>
+    public CollisionType CheckBall(ref Vector3 ballpos, Vector3 vellocity, float deltaTime, ref bool tablezoutball, ref bool isOneMoreInTable)
+    {
+        if (ballpos.y < floorvalue)
+        {
+            return CollisionType.FLOOR;
+        }
+
+        float tableheight = TableMinPoint.transform.position.y;
+        Vector3 agoballpos = ballpos - vellocity * deltaTime;
+        float netz = (TableMaxPoint.transform.position.z + TableMinPoint.transform.position.z) * 0.5f;
+        if ((agoballpos.z - netz) * (ballpos.z - netz) < 0)
+        {
+            Vector3 netPoint = Vector3.Lerp(agoballpos, ballpos, (netz - agoballpos.z) / (ballpos.z - agoballpos.z));
+            bool overTable = netPoint.x <= TableMaxPoint.transform.position.x && netPoint.x >= TableMinPoint.transform.position.x;
+            if (overTable && netPoint.y >= tableheight && netPoint.y < tableheight + netHeight)
+            {
+                netPoint.z = netz + (agoballpos.z > netz ? 0.01f : -0.01f);
+                ballpos = netPoint;
+                return CollisionType.NET;
+            }
+        }
+
+        if (TableInBallCheck(ref tablezoutball, ballpos))
+        {
+            isOneMoreInTable = true;
+            if (tableheight > ballpos.y)
+            {
+                float deltatime1 = deltaTime * (tableheight - agoballpos.y) / (ballpos.y - agoballpos.y);
+                float deltatime2 = deltaTime * (ballpos.y - tableheight) / (ballpos.y - agoballpos.y);
+
+                ballpos = agoballpos + vellocity * deltatime1;
+                vellocity.y = -vellocity.y;
+                ballpos += vellocity * deltatime2;
 
                 return CollisionType.TABLE;
             }

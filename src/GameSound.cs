@@ -96,7 +96,7 @@ public class GameSound : Singleton<GameSound> {
 	}
 	public void PlayEffectSound(EFFECT_SOUND_TYPE type)
 	{
-		if(!TELRINIA.BaseSingleton<TELRINIA.Mng_Data>.instance.m_bSoundOn) return;
+		if(!TELRINIA.BaseSingleton<_KW_.Mng_Data>.instance.m_bSoundOn) return;
 
 		// Sets the volume back to full after playing, undoing any fade from
 		// PlayEffectSoundExitVolum for next time.
@@ -132,7 +132,7 @@ public class GameSound : Singleton<GameSound> {
 
 	public void PlayBgSound(BG_SOUND_TYPE type)
 	{
-		if(!TELRINIA.BaseSingleton<TELRINIA.Mng_Data>.instance.m_bSoundOn) return;
+		if(!TELRINIA.BaseSingleton<_KW_.Mng_Data>.instance.m_bSoundOn) return;
 
 
 		// Builds the background source on demand when LoadAudio has not run.

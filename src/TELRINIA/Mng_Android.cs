@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using TELRINIA;
 using LitJson;
+using _KW_;
 
 namespace TELRINIA {
     /// <summary>

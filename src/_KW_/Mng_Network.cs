@@ -8,7 +8,7 @@ namespace _KW_
 	/// </summary>
 	public class Mng_Network : NetBase 
 	{
-		string		m_szServerIP = "203.0.113.10";
+		string		m_szServerIP = System.Environment.GetEnvironmentVariable("GAME_SERVER_IP") ?? "127.0.0.1";
 		int			m_nServerPort = 5101;
 
 		bool		m_bConnectProcess = false;
@@ -171,6 +171,20 @@ namespace _KW_
             // The callback is found by header. If nothing is registered, or the target is null,
             // the reply is dropped with no error.
             if( NetSocket.Instance.m_dicRecvCallBack.TryGetValue( recv_data.m_Head, out obj ) == true )
+            {
+                if (obj.m_ObjFunction != null)
+                    obj.m_ObjFunction.SendMessage("Recv_MENU_LOGIN", recv_data.m_Data, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+        /// <summary>
+        /// To recevie MENU_REGISTER packet. The reply has the login reply's layout, so the asking
+        /// object reads it in its Recv_MENU_LOGIN.
+        /// </summary>
+        /// <param name="recv_data"></param>
+        public void Recv_MENU_REGISTER(NetRecv_Data recv_data)
+        {
+            NetRecvCallBack obj;
+            if (NetSocket.Instance.m_dicRecvCallBack.TryGetValue(recv_data.m_Head, out obj) == true)
             {
                 if (obj.m_ObjFunction != null)
                     obj.m_ObjFunction.SendMessage("Recv_MENU_LOGIN", recv_data.m_Data, SendMessageOptions.DontRequireReceiver);

@@ -1,0 +1,9 @@
+namespace Example
+{
+    public static class IntroScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Example
+{
+    public static class MainScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Example
+{
+    public static class SelectScene
+    {
+        public static void RegisterAssets()
+        {
+        }
+
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Example
+{
+    public static class TestScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether the camera-turn cursor follows the touch.
+/// </summary>
+public enum MoveInputState
+{
+	Enable,
+	Disable,
+}
