@@ -7,14 +7,15 @@ namespace Example
 {
     /// <summary>
     /// What the screen shows, printed as it changes: the scene loaded, UI objects shown (+), hidden
-    /// (-) or changed (~) with their label text, a button that is off, a turned sprite, and the
-    /// state of each Animator. Debug.Log lines print themselves.
+    /// (-) or changed (~) with their label text, a button that is off, a turned sprite; the
+    /// sounds played; and the state of each Animator. Debug.Log lines print themselves.
     /// </summary>
     public class Screen
     {
         readonly TextWriter m_out;
         readonly Dictionary<GameObject, string> m_looks = new Dictionary<GameObject, string>();
         readonly Dictionary<Animator, string> m_states = new Dictionary<Animator, string>();
+        readonly Dictionary<AudioSource, int> m_plays = new Dictionary<AudioSource, int>();
         string m_scene;
 
         public Screen(TextWriter output) { m_out = output; }
@@ -52,6 +53,17 @@ namespace Example
             }
             foreach (GameObject go in objects)
             {
+                AudioSource source = go.GetComponent<AudioSource>();
+                if (source == null)
+                    continue;
+                int played;
+                m_plays.TryGetValue(source, out played);
+                if (source.playCount > played)
+                    Say("sound " + source.lastPlayed.name);
+                m_plays[source] = source.playCount;
+            }
+            foreach (GameObject go in objects)
+            {
                 Animator anim = go.GetComponent<Animator>();
                 if (anim == null || anim.runtimeAnimatorController == null || !go.activeInHierarchy)
                     continue;
@@ -67,8 +79,11 @@ namespace Example
             }
         }
 
+        /// <summary>NGUI objects, but for the plain sprites a button is drawn with.</summary>
         static bool IsUi(GameObject go)
         {
+            if (go.GetComponent<UILabel>() == null && go.transform.parent != null && go.transform.parent.gameObject.GetComponent<UIButton>() != null)
+                return false;
             return go.GetComponent<UIWidget>() != null || go.GetComponent<UIPanel>() != null
                 || go.GetComponent<UIButton>() != null || go.GetComponent<UIInput>() != null;
         }

@@ -61,9 +61,9 @@ public class BallTranslateCtrl : MonoBehaviour {
 				Vector3 splinepos = path[pathNum].transform.TransformPoint(path[pathNum].InterpCurve3D(0 ,alpha , true));
 				alpha += value1 * Time.deltaTime * 4f;
 				gameObject.transform.position = splinepos;
-				// After the last path, movement stops and alpha is not reset, so the ball stays at
-				// the end point.
+				// After the last path, movement stops at its end point.
 				if(alpha > 1f){
+					gameObject.transform.position = path[pathNum].transform.TransformPoint(path[pathNum].InterpCurve3D(0 ,1f , true));
 					splinePlay = false;
 				}
 			}

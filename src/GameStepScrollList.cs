@@ -23,6 +23,7 @@ public class GameStepScrollList : MonoBehaviour
 	void Awake()
 	{
 		// The list is built in Awake, before any Start runs.
+		GameStepSystem.Instance.Load();
 		InitList();
 	}
 }

@@ -13,8 +13,9 @@ namespace Example
     {
         public static void Build()
         {
-            // Started here directly, the stage gets the managers the Intro scene leaves behind;
-            // Mng_UI loads the sounds.
+            // Started here directly, the stage gets the managers the Intro scene leaves behind:
+            // Mng_Data reads the sound option, Mng_UI loads the sounds.
+            _ = BaseSingleton<Mng_Data>.instance;
             _ = BaseSingleton<Mng_UI>.instance;
 
             GameObject tableMin = Kit.Obj("TableMinPoint", null, new Vector3(-7.6f, 7.6f, -13.7f));

@@ -63,7 +63,11 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in s_objects.ToArray())
+            {
                 go.m_destroyed = true;
+                foreach (Component c in go.m_components)
+                    c.m_destroyed = true;
+            }
             s_objects.Clear();
             s_invokes.Clear();
             s_pendingScene = null;
