@@ -40,6 +40,7 @@ namespace Example
             m_clock.Restart();
             m_frames = 0;
             Frame();
+            Frame();
         }
 
         /// <summary>One input line; false when it is not one the runner knows.</summary>

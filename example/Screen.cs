@@ -27,10 +27,12 @@ namespace Example
 
         public void Update()
         {
+            // A scene loads at the end of a frame: its objects show once they have run a frame.
             if (Engine.sceneName != m_scene)
             {
                 m_scene = Engine.sceneName;
                 m_out.WriteLine("== scene " + m_scene + " ==");
+                return;
             }
             GameObject[] objects = Engine.Objects();
             foreach (GameObject go in new List<GameObject>(m_looks.Keys))
