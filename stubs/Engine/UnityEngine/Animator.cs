@@ -154,18 +154,12 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>No clips are kept here: GetClip finds none and Play plays nothing.</summary>
     public class Animation : Behaviour
     {
-        readonly Dictionary<string, AnimationClip> m_clips = new Dictionary<string, AnimationClip>();
         public AnimationClip clip;
 
-        public void AddClip(AnimationClip added, string newName) { m_clips[newName] = added; }
-
-        public AnimationClip GetClip(string clipName)
-        {
-            AnimationClip found;
-            return m_clips.TryGetValue(clipName, out found) ? found : null;
-        }
+        public AnimationClip GetClip(string clipName) { return null; }
 
         public bool Play() { return clip != null; }
     }

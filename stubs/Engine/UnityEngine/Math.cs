@@ -24,9 +24,6 @@ namespace UnityEngine
 
         public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-
         public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
     }
 
@@ -37,7 +34,6 @@ namespace UnityEngine
         public float z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0; }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -214,7 +210,6 @@ namespace UnityEngine
         public float a;
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
         public static Color green { get { return new Color(0, 1, 0, 1); } }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
@@ -253,10 +248,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random s_random = new System.Random();
-
-        /// <summary>Unity's form: the same seed gives the same sequence.</summary>
-        public static void InitState(int seed) { s_random = new System.Random(seed); }
+        static readonly System.Random s_random = new System.Random();
 
         /// <summary>max is excluded; when max is not above min, min is returned.</summary>
         public static int Range(int min, int max) { return max <= min ? min : s_random.Next(min, max); }
