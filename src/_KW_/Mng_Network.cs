@@ -176,6 +176,7 @@ namespace _KW_
                     obj.m_ObjFunction.SendMessage("Recv_MENU_LOGIN", recv_data.m_Data, SendMessageOptions.DontRequireReceiver);
             }
         }
+
         /// <summary>
         /// To recevie MENU_REGISTER packet. The reply has the login reply's layout, so the asking
         /// object reads it in its Recv_MENU_LOGIN.

@@ -8,11 +8,13 @@ namespace Game.Tests
     /// <summary>A match on the example's Stage scene: the rally, the scoring, the flight and the AI.</summary>
     public class MatchTests : IDisposable
     {
-        readonly Runner runner = TestKit.Start("Stage00");
-        readonly GameController game = UnityEngine.Object.FindObjectOfType(typeof(GameController)) as GameController;
+        Runner runner = TestKit.Start("Stage00");
+        GameController game = Match();
         readonly int errors = Engine.exceptionCount;
 
         public void Dispose() { Engine.Reset(); }
+
+        static GameController Match() { return UnityEngine.Object.FindObjectOfType(typeof(GameController)) as GameController; }
 
         bool In(PlayerCtrl player, string state)
         {
@@ -109,14 +111,53 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AWonMatchOpensTheNextStage()
+        public void TheMatchEndsWithTheServersResultThenReplayMenuAndExitWork()
         {
-            runner.Key(KeyCode.Space);
-            GameStepSystem.Instance.SetCurrentGameStep(4);
-            for (int i = 0; i < 11; i++)
-                game.infoui.PlayerScoreAdd();
-            game.ProcessDecisionGameEnd();
-            Assert.Equal(5, PlayerPrefs.GetInt("playStep"));
+            Environment.SetEnvironmentVariable("GAME_SERVER_IP", "127.0.0.1");
+            GameServer server = new GameServer();
+            server.Start();
+            try
+            {
+                runner = TestKit.Start("Intro");
+                Assert.True(TestKit.RunUntil(runner, () => GameObject.Find("RegisterPanel")));
+                runner.Type("Nickname", "Ace");
+                runner.Click("RegisterButton", 0);
+                Assert.True(TestKit.RunUntil(runner, () => Engine.sceneName == "Select"));
+                Application.LoadLevel("Stage00");
+                runner.Wait(0.1f);
+                game = Match();
+                runner.Key(KeyCode.Space);
+                for (int i = 0; i < 10; i++)
+                    game.infoui.PlayerScoreAdd();
+                while (game.infoui.playGamePointResult != GamePlayInfomationCtrl.POINT_PROCESS_RESULT.MATCH_END)
+                    PlayPoint(true);
+                Assert.True(TestKit.RunUntil(runner, () => GameObject.Find("PlayEndDig")));
+                bool won = game.infoui.playerNowSetScore == 3;
+                Assert.Equal(won ? "YOU WIN" : "YOU LOSE", Label("WinLose"));
+                Assert.Equal(won ? "EXP : +10" : "EXP : 0", Label("PlusPoint"));
+                // A won match on stage 0 opens stage 1.
+                Assert.Equal(won ? 1 : 0, PlayerPrefs.GetInt("playStep"));
+
+                runner.Click("ReplayButton", 0);
+                Assert.True(TestKit.RunUntil(runner, () => In(game.userPlayer, "ServeReady")));
+                Assert.False(GameObject.Find("PlayEndDig"));
+                Assert.Equal("0", Label("PlayerScore"));
+                Assert.Equal("2", Label("PlayerGames"));
+
+                runner.Click("MenuButton", 0);
+                Assert.Equal(0f, Time.timeScale);
+                runner.Click("ResumeButton", 0);
+                Assert.Equal(1f, Time.timeScale);
+                runner.Click("MenuButton", 0);
+                runner.Click("PauseExitButton", 0);
+                Assert.True(TestKit.RunUntil(runner, () => GameObject.Find("PlayEndDig")));
+                Assert.Equal("YOU LOSE", Label("WinLose"));
+            }
+            finally
+            {
+                server.Stop();
+                _KW_.NetSocket.Instance.Disconnect();
+            }
         }
 
         BallSimulPathINfo Stroke(Vector3 start, BallAniCtrl.DIRCTION_TYPE direction, bool serve)
