@@ -1,4 +1,6 @@
 using UnityEngine;
+using _KW_;
+using TELRINIA;
 
 namespace Example
 {
@@ -10,6 +12,8 @@ namespace Example
     {
         public static void Build()
         {
+            // The data manager is there first, so the saved sound option holds from the start.
+            _ = BaseSingleton<Mng_Data>.instance;
             Scene_IntroManager intro = Kit.Obj("IntroManager").AddComponent<Scene_IntroManager>();
 
             Transform register = Kit.Panel("RegisterPanel").transform;

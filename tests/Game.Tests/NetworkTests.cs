@@ -91,6 +91,38 @@ namespace Game.Tests
             Assert.True(Engine.quitRequested);
         }
 
+        class RankCaller : MonoBehaviour
+        {
+            public string ranks;
+
+            void Recv_MENU_RANK_LIST(BinaryReader br)
+            {
+                br.ReadUInt16();
+                ranks = "";
+                for (int count = br.ReadInt32(); count > 0; count--)
+                {
+                    NetRank rank = new NetRank();
+                    rank.ReadBin(br);
+                    ranks += rank.m_nRank + "." + rank.m_szGameID + " " + rank.m_nPoint + " ";
+                }
+            }
+        }
+
+        [Fact]
+        public void RankListComesToTheCallerByPoints()
+        {
+            Serve(5);
+            Register(Intro("ace@mail.example"), "Ace");
+            Runner runner = Intro("bee@mail.example");
+            Register(runner, "Bee");
+            RankCaller caller = new GameObject("Caller").AddComponent<RankCaller>();
+            Mng_Network.instance.Send_MENU_GAME_END(caller.gameObject, 1);
+            Assert.True(TestKit.RunUntil(runner, () => NetSocket.Instance.m_dicRecvCallBack.Count == 0));
+            Mng_Network.instance.Send_MENU_RANK_LIST(caller.gameObject);
+            Assert.True(TestKit.RunUntil(runner, () => caller.ranks != null));
+            Assert.Equal("1.Bee 10 2.Ace 0 ", caller.ranks);
+        }
+
         static byte[] Bytes(Action<BinaryWriter> write)
         {
             MemoryStream ms = new MemoryStream();
