@@ -18,7 +18,7 @@ namespace UnityEngine
         static readonly List<Invocation> s_invokes = new List<Invocation>();
         static string s_pendingScene;
         internal static bool s_loading;
-        static List<Component> s_loaded = new List<Component>();
+        static List<GameObject> s_loaded = new List<GameObject>();
         internal static bool s_makingAsset;
 
         class Invocation
@@ -83,7 +83,7 @@ namespace UnityEngine
                 return;
             s_objects.Add(go);
             if (s_loading)
-                s_loaded.Add(go.transform);
+                s_loaded.Add(go);
         }
 
         /// <summary>The live objects, active or not, in the order they were made.</summary>
@@ -113,7 +113,7 @@ namespace UnityEngine
             sceneName = name;
             // Fields are set by the builder before any Awake runs, as a scene file sets them.
             s_loading = true;
-            s_loaded = new List<Component>();
+            s_loaded = new List<GameObject>();
             try
             {
                 build();
@@ -122,10 +122,10 @@ namespace UnityEngine
             {
                 s_loading = false;
             }
-            foreach (Component t in s_loaded)
+            foreach (GameObject go in s_loaded)
             {
-                if (t && t.gameObject.activeInHierarchy)
-                    foreach (Component c in t.gameObject.m_components.ToArray())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.m_components.ToArray())
                         Wake(c);
             }
         }
