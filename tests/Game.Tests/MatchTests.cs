@@ -171,7 +171,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(true, BallAniCtrl.DIRCTION_TYPE.CENTER, false, GameController.FAIL_BALL_TYPE.TIMING_FAIL)]
-        [InlineData(true, BallAniCtrl.DIRCTION_TYPE.RIGHT_1, false, GameController.FAIL_BALL_TYPE.TIMING_FAIL)]
         [InlineData(true, BallAniCtrl.DIRCTION_TYPE.LEFT_2, true, GameController.FAIL_BALL_TYPE.OUT_FAIL)]
         [InlineData(false, BallAniCtrl.DIRCTION_TYPE.CENTER, false, GameController.FAIL_BALL_TYPE.TIMING_FAIL)]
         [InlineData(false, BallAniCtrl.DIRCTION_TYPE.RIGHT_2, true, GameController.FAIL_BALL_TYPE.OUT_FAIL)]

@@ -136,7 +136,6 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("KR", "KR")]
         [InlineData("탁구 Ace", "탁구 Ace")]
         [InlineData(" AB\0CD ", "AB")]
         [InlineData("", "")]

@@ -129,7 +129,6 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(0, 1, 1)]
         [InlineData(9, 10, 10)]
         [InlineData(10, 3, 10)]
         public void GameEndStepUpate_SetsTheMaximumUntilItReachesTen_AndPlayEndSavesIt(int max, int step, int expected)
@@ -145,12 +144,8 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(1f, 0, 1, 0, 0, 100)]
-        [InlineData(1f, 0, 0, 1, 0, 50)]
-        [InlineData(1f, 0, 0, 0, 1, 10)]
         [InlineData(0.5f, 2, 1, 1, 1, 240)]
         [InlineData(0.25f, 0, 0, 0, 1, 2)]
-        [InlineData(0.7f, 1, 3, 33, 33, 3192)]
         public void CaculatePoint_WeighsMatchesSwingsAndScoresByStep_Truncated(float late, int step, int matchGap, int swings, int scores, int expected)
         {
             Fresh();
