@@ -38,7 +38,7 @@ public class BallCtrl : MonoBehaviour {
 		if(renderframe >0)
 		{
 			framecount += renderframe;
-			frameTime-=deltaTime;
+			frameTime-=renderframe*deltaTime;
 		}
 
 

@@ -68,10 +68,8 @@ public class BallMoveController : MonoBehaviour {
 		lineTime -= Time.deltaTime;
 		playManager.ballHitTime = lineTime;
 
-		if(gameState == GameStatement.MatchStart && gameState == GameStatement.Play){
+		if(gameState == GameStatement.MatchStart || gameState == GameStatement.Play){
 			BallMovmentLinePross();
-
-			lineTime -= Time.deltaTime;
 		
 			gameState = playManager.gameState;
 		}

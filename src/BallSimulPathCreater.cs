@@ -167,6 +167,7 @@ public class BallSimulPathCreater : MonoBehaviour {
 		balllinelinfo.tbCollisionCount = 0;
 		balllinelinfo.perfectStrokeTime=0;
 		balllinelinfo.perfectStrokexpos=Vector3.zero;
+		balllinelinfo.isNetCollision=false;
 		// Step 0 adds the first displacement onto this, so realPath[0] is already one step past
 		// firstPosition.
 		balllinelinfo.realPath[0]=(SerializableVector3)firstPosition;

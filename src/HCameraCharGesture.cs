@@ -15,7 +15,7 @@ public class HCameraCharGesture : StateMachineBehaviour {
        
 
         Quaternion qr = new Quaternion();
-        qr.SetEulerRotation(5.061484f , -126.778f , -2.1f);
+        qr.eulerAngles = new Vector3(5.061484f , -126.778f , -2.1f);
 
         cam.transform.rotation = qr;
 

@@ -67,9 +67,9 @@ public class InputServeButtonCtrl : MonoBehaviour {
                     nowTime += Time.deltaTime;
 
                     // nowTime is advanced before the ramp is computed. At 0.1 s opacity is 0.5,
-                    // and on the last ramp frame it can pass 1, for example 0.21 s gives 1.05.
+                    // and on the last ramp frame it is held at 1.
                     float opValue = 1.0f / time1;
-                    opacity = nowTime * opValue;
+                    opacity = Mathf.Clamp01(nowTime * opValue);
                     progressBar.alpha = opacity;
                     hitPoint.alpha = opacity;
                     progressBar.fillAmount = opacity;
@@ -96,7 +96,7 @@ public class InputServeButtonCtrl : MonoBehaviour {
                     nowTime += Time.deltaTime;
 
                     float opValue = 1.0f / time1;
-                    opacity = nowTime * opValue;
+                    opacity = Mathf.Clamp01(nowTime * opValue);
                     progressBar.alpha = opacity;
                     hitPoint.alpha = opacity;
                     progressBar.fillAmount = opacity;
@@ -120,7 +120,7 @@ public class InputServeButtonCtrl : MonoBehaviour {
                     // The fade rate is 1 / (0.75 - 0.5) = 4 per second, so a 0.016 s frame takes
                     // off 0.064. It starts from the 1 left by the hold.
                     float opValue = 1.0f / (time4 - time3);
-                    opacity = opacity - Time.deltaTime * opValue;
+                    opacity = Mathf.Clamp01(opacity - Time.deltaTime * opValue);
                     progressBar.alpha = opacity;
                     hitPoint.alpha = opacity;
                     progressBar.fillAmount = opacity;

@@ -9,7 +9,9 @@ public class MainCameraCtrl : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        gameBall = GameObject.Find("Ball").GetComponent<Transform>();
+        GameObject ball = GameObject.Find("Ball");
+        if (ball)
+            gameBall = ball.GetComponent<Transform>();
     }
 
     // Update is called once per frame

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class PlayManagerController : MonoBehaviour {
-    int frameRate;
+    int frameRate = 60;
 
 
     public GamePlayInfomationCtrl gamePlayInfomationCtrl;

@@ -149,7 +149,7 @@ namespace _KW_
         public static void WriteString(BinaryWriter bw, string str)
         {
             // A null str throws. An empty str writes only the 2-byte zero prefix.
-            ushort nLen = (ushort)str.Length;
+            ushort nLen = (ushort)System.Text.Encoding.Default.GetByteCount(str);
             bw.Write(nLen);
 
             if (str.Length < 1)
@@ -163,7 +163,7 @@ namespace _KW_
 
         public static uint GetHeaderSizeString(string str)
         {
-            return (uint)str.Length;
+            return (uint)System.Text.Encoding.Default.GetByteCount(str);
         }
 
         public static void ReadString_uni(BinaryReader br, ref string str)

@@ -41,8 +41,8 @@ namespace _KW_
 
         public void OpenOptionFile()
         {
-            // A missing key reads as 0, so sound is off until SetSoundState has saved a 1.
-            int nRet = PlayerPrefs.GetInt("SOUNDONOFF");
+            // A missing key reads as 1, so sound is on until SetSoundState has saved a 0.
+            int nRet = PlayerPrefs.GetInt("SOUNDONOFF", 1);
             if (nRet == 1)
                 m_bSoundOn = true;
             else

@@ -54,10 +54,33 @@ namespace Game.Tests
             runner.Tap(640, 360);
             runner.Wait(0.1f);
             Assert.True(IsIn("GameController", "Gesture"));
+            // The gesture shot's angles are degrees.
+            Assert.Equal(new Vector3(5f, 233f, 358f), Round(TestKit.Find<Camera>("Main Camera").transform.rotation.eulerAngles));
             runner.Wait(0.6f);
             runner.Tap(640, 360);
             runner.Wait(0.1f);
             Assert.True(IsIn("GameController", "SetServe"));
+        }
+
+        static Vector3 Round(Vector3 v)
+        {
+            return new Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z));
+        }
+
+        [Fact]
+        public void TestSceneBallsRunTheirPaths()
+        {
+            Runner runner = TestKit.Start("Test");
+            BallMoveController rally = TestKit.Find<BallMoveController>("RallyBall");
+            rally.gameState = GameStatement.Play;
+            TestKit.Find<PlayManagerController>("PlayManager").gameState = GameStatement.Play;
+            float hitTime = rally.lineTime;
+            runner.Wait(0.5f);
+
+            // The spline ball stops at its last path's end; the rally ball runs its stroke line as time goes.
+            Assert.Equal("path 3 (0, 10, -14)", TestKit.Find<UILabel>("SplineBallAt").text);
+            Assert.InRange(rally.transform.position.z, -11f, -10f);
+            Assert.InRange(hitTime - rally.lineTime, 0.49f, 0.51f);
         }
 
         [Theory]

@@ -209,6 +209,9 @@ namespace Game.Tests
             BallSimulPathINfo path = new BallSimulPathINfo();
             game.GetComponent<BallSimulPathCreater>().MakeSimulLine(new Vector3(0f, 8.5f, 15f), new Vector3(0f, 0.1f, -1f).normalized, 1500f, path);
             Assert.True(path.isNetCollision);
+            // The same path made again over the net is clear of it.
+            game.GetComponent<BallSimulPathCreater>().MakeSimulLine(new Vector3(0f, 8.5f, 15f), new Vector3(0f, 0.3f, -1f).normalized, 1500f, path);
+            Assert.False(path.isNetCollision);
             Stroke(new Vector3(6f, 10f, 15f), BallAniCtrl.DIRCTION_TYPE.LEFT_2, false);
             Assert.Empty(game.ballaniCreater.crosspath.tableHitframeInfos);
         }

@@ -150,7 +150,7 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("Ace", "Ace")]
+        [InlineData("탁구 Ace", "탁구 Ace")]
         [InlineData(" AB\0CD ", "AB")]
         [InlineData("", "old")]
         public void ByteStringsCountBytes(string text, string expected)

@@ -92,8 +92,8 @@ namespace Game.Tests
         public void SoundOption_IsSavedAndReadBack_AndClicksPlayOnlyWhileOn(bool on)
         {
             TestKit.Start("Select");
-            // With no saved option the sound is off.
-            Assert.False(BaseSingleton<Mng_Data>.instance.m_bSoundOn);
+            // With no saved option the sound is on.
+            Assert.True(BaseSingleton<Mng_Data>.instance.m_bSoundOn);
             BaseSingleton<Mng_Data>.instance.SetSoundState(on);
 
             Runner runner = TestKit.Start("Select", null, false);

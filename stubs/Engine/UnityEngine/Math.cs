@@ -138,12 +138,6 @@ namespace UnityEngine
             return qy * qx * qz;
         }
 
-        /// <summary>Unity's obsolete form: the angles are in radians.</summary>
-        public void SetEulerRotation(float x, float y, float z)
-        {
-            this = FromRadians(x, y, z);
-        }
-
         public Vector3 eulerAngles
         {
             get
@@ -237,6 +231,7 @@ namespace UnityEngine
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
+        public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 
         public static float MoveTowards(float current, float target, float maxDelta)
         {
