@@ -81,21 +81,21 @@ public class BallMoveController : MonoBehaviour {
 		chaCtrlA = characterSideA.GetComponentInChildren<PinpongCharacterController>();
 		chaCtrlB = characterSideB.GetComponentInChildren<PinpongCharacterController>();
 
-		int num = 0;
+		int sidenum = 0;
 		turnA = false;
 
 		if(gameState == GameStatement.PlayerServeWait){
-			num = 1;
+			sidenum = 1;
 			turnA = true;
 		}
-		serveLineToss = ballLineInfo.playSide[num].serveLineList.serveToss[0];
-		serveLineStroke = ballLineInfo.playSide[num].serveLineList.serveStroke[0];
-		serveLineShot = ballLineInfo.playSide[num].serveLineList.serveShot[0];
-		serveLineOut = ballLineInfo.playSide[num].serveLineList.serveOut[0];
+		serveLineToss = ballLineInfo.playSide[sidenum].serveLineList.serveToss[0];
+		serveLineStroke = ballLineInfo.playSide[sidenum].serveLineList.serveStroke[0];
+		serveLineShot = ballLineInfo.playSide[sidenum].serveLineList.serveShot[0];
+		serveLineOut = ballLineInfo.playSide[sidenum].serveLineList.serveOut[0];
 
-		lineStroke = ballLineInfo.playSide[num].lineType[num].lineStroke[num];
-		lineShot = ballLineInfo.playSide[num].lineType[num].lineShot[num];
-		lineOut = ballLineInfo.playSide[num].lineType[num].lineOut[num];
+		lineStroke = ballLineInfo.playSide[sidenum].lineType[sidenum].lineStroke[sidenum];
+		lineShot = ballLineInfo.playSide[sidenum].lineType[sidenum].lineShot[sidenum];
+		lineOut = ballLineInfo.playSide[sidenum].lineType[sidenum].lineOut[sidenum];
 
 		lineNow = lineStroke;
 		lineLenth = lineNow.GetComponent<LineShapeInfo>().lenth;

@@ -316,8 +316,8 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 			playGamePointResult = POINT_PROCESS_RESULT.MATCH_END;
 		}
 		else{
-			int codnumCheck = playerNowScore - otherPlayerNowScore;
-			GamePointSys.Instance.OneMatch(codnumCheck);
+			int scoreGap = playerNowScore - otherPlayerNowScore;
+			GamePointSys.Instance.OneMatch(scoreGap);
 			playerNowScore = 0;
 			otherPlayerNowScore = 0;
 			nextServePoint = 2;
@@ -348,11 +348,11 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 	public void Recv_MENU_GAME_END(BinaryReader br)
 	{
 
-		// The fields are read only when pktId is 0. Otherwise gp stays 0 and the loss text is
+		// The fields are read only when usResult is 0. Otherwise gp stays 0 and the loss text is
 		// shown.
-		ushort pktId = br.ReadUInt16();
+		ushort usResult = br.ReadUInt16();
 		int gp = 0;
-		if (pktId == 0)
+		if (usResult == 0)
 		{
 			ushort reqPktId = br.ReadUInt16();
 

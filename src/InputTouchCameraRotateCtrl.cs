@@ -43,18 +43,18 @@ public class InputTouchCameraRotateCtrl : MonoBehaviour
         {
             moveCursor.transform.position = UICamera.lastWorldPosition;
 
-            float tValue = moveCursor.transform.position.x - cngValueX;
-            tValue = tValue * addValue;
+            float yawValue = moveCursor.transform.position.x - cngValueX;
+            yawValue = yawValue * addValue;
 
-            float rValue2 = moveCursor.transform.position.y - cngValueY;
-            rValue2 = rValue2 * addValue;
+            float pitchValue = moveCursor.transform.position.y - cngValueY;
+            pitchValue = pitchValue * addValue;
 
-            Quaternion rotate1 = Quaternion.identity;
+            Quaternion rotation = Quaternion.identity;
             // Yaw is centred on -180. Pitch is negated, so dragging up gives a negative x angle
             // and tilts the view up.
-            rotate1.eulerAngles = new Vector3(-rValue2, tValue - 180.0f, 0.0f);
+            rotation.eulerAngles = new Vector3(-pitchValue, yawValue - 180.0f, 0.0f);
 
-            mainCam.transform.rotation = rotate1;
+            mainCam.transform.rotation = rotation;
         }
         else if (moveInputState == MoveInputState.Disable)
         {
@@ -62,10 +62,10 @@ public class InputTouchCameraRotateCtrl : MonoBehaviour
             // camera.
             moveCursor.transform.position = cursorTr;
 
-            Quaternion rotate2 = Quaternion.identity;
-            rotate2.eulerAngles = new Vector3(0.0f, -180.0f, 0.0f);
+            Quaternion rotation = Quaternion.identity;
+            rotation.eulerAngles = new Vector3(0.0f, -180.0f, 0.0f);
 
-            mainCam.transform.rotation = rotate2;
+            mainCam.transform.rotation = rotation;
         }
     }
 

@@ -49,22 +49,22 @@ public class InputTouchStrokeCtrl : MonoBehaviour
     {
         Debug.Log("Click Check!!");
         float fNum = 0.1f;
-        float dpValue1 = UICamera.lastWorldPosition.x - cngValueX;
-        float dpValue2 = UICamera.lastWorldPosition.y - cngValueY;
+        float dpValueX = UICamera.lastWorldPosition.x - cngValueX;
+        float dpValueY = UICamera.lastWorldPosition.y - cngValueY;
 
-        if(dpValue1 > fNum)
+        if(dpValueX > fNum)
         {
             debugLabelPross.DebugLabelTextChange(1, "Stroke: Right");
         }
-        if(dpValue1 < -fNum)
+        if(dpValueX < -fNum)
         {
             debugLabelPross.DebugLabelTextChange(1, "Stroke: Left");
         }
-        if(dpValue2 > fNum)
+        if(dpValueY > fNum)
         {
             debugLabelPross.DebugLabelTextChange(2, "Spin: Top");
         }
-        if(dpValue2 < -fNum)
+        if(dpValueY < -fNum)
         {
             debugLabelPross.DebugLabelTextChange(2, "Spin: Bottom");
         }

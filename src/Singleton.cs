@@ -35,11 +35,11 @@ public class Singleton<T> : MonoBehaviour
                     }
                 }
 
-                GameObject mInstance = new GameObject(typeof(T).Name, typeof(T));
-                _mInstance = mInstance.GetComponent<T>();
+                GameObject go = new GameObject(typeof(T).Name, typeof(T));
+                _mInstance = go.GetComponent<T>();
                 // The created instance survives scene loads; an adopted scene instance does not
                 // get this call.
-                DontDestroyOnLoad(mInstance);
+                DontDestroyOnLoad(go);
             }
 
             return _mInstance;

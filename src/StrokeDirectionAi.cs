@@ -142,8 +142,8 @@ public class StrokeDirectionAi : MonoBehaviour {
 	BallAniCtrl.DIRCTION_TYPE RandomDirection(List<BallAniCtrl.DIRCTION_TYPE> list )
 	{
 		int max = list.Count;
-		int num = UnityEngine.Random.Range (0, max);
-		return list[num];
+		int index = UnityEngine.Random.Range (0, max);
+		return list[index];
 	}
 
 
