@@ -352,7 +352,7 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 		// shown.
 		ushort usResult = br.ReadUInt16();
 		int gp = 0;
-		if (usResult == 0)
+		if (usResult == KW_ERROR.ERROR_SUCCESS)
 		{
 			ushort reqPktId = br.ReadUInt16();
 

@@ -11,10 +11,10 @@ public class GamePointSys : Singleton<GamePointSys>
     readonly int matchPoint = 100;
     readonly int swingPoint = 50;
     readonly int scoregapPoint = 10;
-    private readonly int[] StepOpenPoint = new int[10];
+    private readonly int[] StepOpenPoint = new int[GameStepSystem.TotalGameStepNum];
     private readonly float OpenPointPercentage = 0.7f;
 
-    public int[] stepOverPoints = new int[10];
+    public int[] stepOverPoints = new int[GameStepSystem.TotalGameStepNum];
 
 
     public static GamePointSys Instance
@@ -30,7 +30,7 @@ public class GamePointSys : Singleton<GamePointSys>
     public void initPointOpenStep()
     {
         stepOverPoints[0] = 0;
-        for (int i = 1; i < 10; i++)
+        for (int i = 1; i < GameStepSystem.TotalGameStepNum; i++)
         {
             stepOverPoints[i] = stepOverPoints[i - 1];
 

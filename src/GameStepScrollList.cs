@@ -8,7 +8,7 @@ public class GameStepScrollList : MonoBehaviour
 	public void InitList()
 	{
 		// This builds ten buttons numbered 0 to 9, each locked or unlocked in its own Init.
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < GameStepSystem.TotalGameStepNum; i++)
 		{
 			Object PrefabGameStep = Resources.Load(perfabGameStepIconpath);
 			GameObject gameObjectClone = Object.Instantiate(PrefabGameStep) as GameObject;

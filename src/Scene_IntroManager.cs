@@ -54,7 +54,7 @@ public class Scene_IntroManager : MonoBehaviour
 
     public void OnConnectServer(int nRet)
     {
-        if (nRet == 0)
+        if (nRet == KW_ERROR.ERROR_SUCCESS)
         {
             Mng_Network.instance.Send_MENU_LOGIN(gameObject);
         }
@@ -74,17 +74,17 @@ public class Scene_IntroManager : MonoBehaviour
 
         switch (usResult)
         {
-            case 0:
+            case KW_ERROR.ERROR_SUCCESS:
                 BaseSingleton<Mng_UI>.instance.MoveScene_Select();
                 break;
-            // These codes and 100 all open the nickname panel rather than failing the login.
-            case 200:
-            case 202:
-            case 204:
-            case 100:
+            // The register codes and a missing id open the nickname panel rather than failing the login.
+            case KW_ERROR.ERROR_REG_SAME_GAMEID:
+            case KW_ERROR.ERROR_REG_GAMEID_LEN:
+            case KW_ERROR.ERROR_REG_GAMEID_MANNER:
+            case KW_ERROR.ERROR_LOGIN_ID_NONE:
                 m_goPanelRegister.SetActive(true);
                 break;
-            case 101:
+            case KW_ERROR.ERROR_LOGIN_VERSION:
                 // The format string has no placeholder, so the code itself is not shown.
                 m_laError.text = string.Format("버전이 다릅니다.업그레이드 페이지로 이동합니다.)", usResult);
                 m_goPanelError.SetActive(true);
@@ -114,7 +114,7 @@ public class Scene_IntroManager : MonoBehaviour
     /// </summary>
     public void OnClick_ErrorOK()
     {
-        if (usResult == 101)
+        if (usResult == KW_ERROR.ERROR_LOGIN_VERSION)
         {
             BaseSingleton<Mng_Android>.instance.OpenWebSite(BaseSingleton<Mng_Data>.instance.m_szGoogleMarketURL);
         }

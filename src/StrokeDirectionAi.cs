@@ -21,8 +21,8 @@ public class StrokeDirectionAi : MonoBehaviour {
 	/// Both tables are indexed by TABLE_X_SCOPE and filled in Awake. Each slot holds two or three
 	/// directions.
 	/// </summary>
-	public List<BallAniCtrl.DIRCTION_TYPE>[] attackSucessListFormTable = new List<BallAniCtrl.DIRCTION_TYPE>[6];
-	public List<BallAniCtrl.DIRCTION_TYPE>[] attackFailListFormTable = new List<BallAniCtrl.DIRCTION_TYPE> [6];
+	public List<BallAniCtrl.DIRCTION_TYPE>[] attackSucessListFormTable = new List<BallAniCtrl.DIRCTION_TYPE>[(int)TABLE_X_SCOPE.MAX];
+	public List<BallAniCtrl.DIRCTION_TYPE>[] attackFailListFormTable = new List<BallAniCtrl.DIRCTION_TYPE> [(int)TABLE_X_SCOPE.MAX];
 	public  readonly float tablegap=7.6f;
 	readonly float directionGap1=7f;
 	readonly float directionGap2=15f;

@@ -94,7 +94,7 @@ public class UserCtrl : PlayerCtrl {
 		servstartposition.y = serveHeight;
 		// Fixed depth for the serve start; x follows the player and the height comes from
 		// serveHeight.
-		servstartposition.z = 18.5f;
+		servstartposition.z = GameController.servePositionZ;
 		gamecontrl.ballaniCreater.CreateServeLine(servstartposition,currentAttackDir,true);
 		gamecontrl.ballctrl.InsertSart(gamecontrl.ballaniCreater.crosspath ,true);
 		gamecontrl.OnChangeState(GameController.GameStageParmiterName.ServDecision);

@@ -79,7 +79,7 @@ namespace _KW_
         public void OnConnectServer( int nRet )
         {
             m_bConnectProcess = false;
-            if (nRet == 0)
+            if (nRet == KW_ERROR.ERROR_SUCCESS)
             {
                 return;
             }
