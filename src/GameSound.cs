@@ -140,7 +140,7 @@ public class GameSound : Singleton<GameSound> {
 		{
 			GameObject source = (GameObject)Resources.Load("Sound/AudioClipSemple");
 			int nameindex = (int)type;
-			string name = ((BG_SOUND_TYPE)(nameindex)).ToString();
+			string name = type.ToString();
 			AudioClip clip = (AudioClip)Resources.Load("Sound/" + name);
 			
 			GameObject eft = (GameObject)Instantiate(source);

@@ -16,7 +16,7 @@ public class GameStepSystem : Singleton<GameStepSystem> {
     public static GameStepSystem Instance
     {
         get { return (GameStepSystem)mInstance; }
-        set { mInstance = (GameStepSystem)value; }
+        set { mInstance = value; }
     }
 
     public int GetCurrentGameStep()
