@@ -187,7 +187,7 @@ namespace Example
             return info;
         }
 
-        /// <summary>The match: see GUIDE's "How a rally runs".</summary>
+        /// <summary>The match: the game controller's states, from the preview to the game end.</summary>
         static RuntimeAnimatorController GameStates()
         {
             return new RuntimeAnimatorController()
