@@ -155,7 +155,7 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 	/// </summary>
 	public void PlayerScoreAdd(){
 		playerNowScore ++;
-		PointPopupTopUpdate("Player");
+		PointPopupInfoUpdate("Player");
 		playerPoint = true;
 		TotalScorePross();
 		GameUIDisplayUpdatePross();
@@ -164,7 +164,7 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 
 	public void OtherPlayerScoreAdd(){
 		otherPlayerNowScore ++;
-		PointPopupTopUpdate("OtherPlayer");
+		PointPopupInfoUpdate("OtherPlayer");
 		playerPoint = false;
 		TotalScorePross();
 		GameUIDisplayUpdatePross();
@@ -182,7 +182,7 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 		_pointPopup.alpha = 0.0f;
  	}
 
-	private void PointPopupTopUpdate(string msg){
+	private void PointPopupInfoUpdate(string msg){
 		switch(msg){
 			case "Player":
 				popupInfo.text = Mng_Data.instance.m_UserHandle.m_szGameID + " Point";
@@ -207,7 +207,7 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 		}
 	}
 
-	private void PointPopupInfoUpdate(string msg){
+	private void PointPopupTopUpdate(string msg){
 		switch(msg){
 			case "DUECE":
 				popupTop.text = "DUECE";
@@ -238,7 +238,7 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 			int checkpoint = playerNowScore - otherPlayerNowScore;
 			if(checkpoint == 0){
 				deuceCheck = true;
-				PointPopupInfoUpdate("DUECE");	
+				PointPopupTopUpdate("DUECE");	
 				nextServePoint += 1;
 
 				if(playerTurn){
@@ -249,7 +249,7 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 				}
 			}
 			else if(checkpoint == 1 || checkpoint == -1){
-				PointPopupInfoUpdate("MATCH POINT");
+				PointPopupTopUpdate("MATCH POINT");
 				nextServePoint += 1;
 				deuceCheck = true;
 				
@@ -267,7 +267,7 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 			// which then moves on by two: at 2, 4, 6 and so on.
 			if(playerNowScore < Mng_Data.instance.m_nWinScore && otherPlayerNowScore < Mng_Data.instance.m_nWinScore){
 				int absTotalScore = Mathf.Abs(playerNowScore + otherPlayerNowScore);
-				PointPopupInfoUpdate("Point");
+				PointPopupTopUpdate("Point");
 				if(absTotalScore == nextServePoint){
 					nextServePoint += 2;
 					if(playerTurn){
@@ -283,15 +283,15 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 			
 			else if(playerNowScore >= Mng_Data.instance.m_nWinScore && playerNowScore > otherPlayerNowScore){
 				playerNowSetScore ++;
-				PointPopupInfoUpdate("GamePoint");
-				PointPopupTopUpdate("PlayerGameWin");
+				PointPopupTopUpdate("GamePoint");
+				PointPopupInfoUpdate("PlayerGameWin");
 				SetAndMatchEndCheck();
 			}
 
 			else if(otherPlayerNowScore >= Mng_Data.instance.m_nWinScore && otherPlayerNowScore > playerNowScore){
 				otherPlayerNowSetScore ++;
-				PointPopupInfoUpdate("GamePoint");
-				PointPopupTopUpdate("OtherPlayerGameWin");
+				PointPopupTopUpdate("GamePoint");
+				PointPopupInfoUpdate("OtherPlayerGameWin");
 				SetAndMatchEndCheck();
 			}
 		}
@@ -302,14 +302,14 @@ public class GamePlayInfomationCtrl : MonoBehaviour {
 		// follows playerServe.
 		if(playerNowSetScore >= 3 || otherPlayerNowSetScore >= 3){
 			if(playerNowSetScore > otherPlayerNowSetScore){
-				PointPopupInfoUpdate("GamePoint");
-				PointPopupTopUpdate("PlayerMatchWin");
+				PointPopupTopUpdate("GamePoint");
+				PointPopupInfoUpdate("PlayerMatchWin");
 				matchEnd = true;
 				playerWin = true;
 			}
 			else if (playerNowSetScore < otherPlayerNowSetScore){
-				PointPopupInfoUpdate("GamePoint");
-				PointPopupTopUpdate("OtherPlayerMatchWin");
+				PointPopupTopUpdate("GamePoint");
+				PointPopupInfoUpdate("OtherPlayerMatchWin");
 				matchEnd = true;
 				playerWin = false;
 			}
